@@ -38,11 +38,11 @@ namespace cleaner
                         break;
                     }
 
-                    string dirPath = Directory.GetCurrentDirectory() + "\\GU_DX9\\Resources\\" + args[0];
+                    string dirPath = Path.Combine(Directory.GetCurrentDirectory(), "GU_DX9", "Resources", args[0]);
                     if (Directory.Exists(dirPath))
                         Directory.Delete(dirPath, true);
 
-                    dirPath = Directory.GetCurrentDirectory() + "\\GU_DX10\\Resources\\" + args[0];
+                    dirPath = Path.Combine(Directory.GetCurrentDirectory(), "GU_DX10", "Resources", args[0]);
                     if (Directory.Exists(dirPath))
                         Directory.Delete(dirPath, true);
                 }
