@@ -32,7 +32,7 @@ namespace cleaner
 
                 foreach (var p in proc)
                 {
-                    if (!p.HasExited)
+                    if (Array.Exists(proc, q => !q.HasExited))
                     {
                         IsAllExited = false;
                         break;

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace cleaner.Tests
@@ -19,9 +21,13 @@ namespace cleaner.Tests
         [Fact]
         public void DeletesTheNamedResourceOnceGuHasExited()
         {
-            var gu = Process.Start(AppContext.BaseDirectory + "../../../../../stubs/gu", "2");
-            Run("a");
-            Assert.True(gu.HasExited);
+            var stub = AppContext.BaseDirectory + "../../../../../stubs/gu";
+            Process.Start(stub, "3");
+            Process.Start(stub, "14");
+            var run = Task.Run(() => Run("a"));
+            Thread.Sleep(16000);
+            Assert.True(Directory.Exists("GU_DX10/Resources/a"));
+            run.Wait();
             Assert.False(Directory.Exists("GU_DX9/Resources/a") || Directory.Exists("GU_DX10/Resources/a"));
             Assert.True(Directory.Exists("GU_DX9/Resources/b"));
         }
